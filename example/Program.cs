@@ -1,4 +1,4 @@
-// The host: it does the engine's and the scene's part, builds level 0 and plays it from typed commands.
+// The host: it builds level 0 and plays it from typed commands.
 using System;
 using UnityEngine;
 using UnityEngine.UI;

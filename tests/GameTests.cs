@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// One class, as the engine's state is static; each test starts two frames into a fresh level 0.
+// One class, as the engine's state is static.
 public class GameTests {
 	StringWriter output = new StringWriter();
 	
@@ -60,10 +60,11 @@ public class GameTests {
 	[Fact]
 	public void RacketFiresBackAtTheHitSpeedNowAndThenAndLessOftenDownToAFloor() {
 		PrefabCanonRacket racket = At("phone(Clone)").GetComponent<PrefabCanonRacket>();
-		for (int i = 0; i < 100; i++) Program.Run("hit phone(Clone) 8");
-		int fired = Lines("phone(Clone) plays");
+		for (int i = 0; i < 200 && Lines("phone(Clone) plays") == 0; i++) Program.Run("hit phone(Clone) 8");
 		Assert.Equal(racket.transform.forward * 8, Scene.live[^1].GetComponent<Rigidbody>().velocity);
-		Assert.Equal(Math.Max(55, 85 - 4 * fired), racket.colChance);
+		Assert.Equal(81, racket.colChance);
+		for (int i = 0; i < 300; i++) Program.Run("hit phone(Clone) 8");
+		Assert.Equal(55, racket.colChance);
 	}
 	
 	[Fact]

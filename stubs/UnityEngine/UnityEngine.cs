@@ -42,7 +42,7 @@ public class GameObject : Object {
 	public List<Component> components = new List<Component>();
 	public Transform transform;
 	
-	// A prefab stays out of the scene: it gets no messages, and Find doesn't see it.
+	// A prefab stays out of the scene.
 	public GameObject(string name, bool prefab = false) {
 		this.name = name;
 		transform = AddComponent<Transform>();
@@ -203,7 +203,7 @@ public static class Application {
 	public static void LoadLevel(int index) { levelToLoad = index; }
 }
 
-// The engine's part: the scene's objects, frames, collisions and levels.
+// The engine's part.
 public static class Scene {
 	public static List<GameObject> live = new List<GameObject>();
 	// The builder of each level, set by the host.
