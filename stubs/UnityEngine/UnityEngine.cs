@@ -210,7 +210,7 @@ public static class Scene {
 	public static Action[] levels;
 	static Dictionary<IEnumerator, float> coroutines = new Dictionary<IEnumerator, float>();
 	
-	public static void Log(string line) { Console.WriteLine(Time.time.ToString("0.00") + " " + line); }
+	internal static void Log(string line) { Console.WriteLine(Time.time.ToString("0.00") + " " + line); }
 	
 	public static void Load(int level) {
 		Log("load level " + level);
